@@ -37,6 +37,10 @@ public class MainMenu :MonoBehaviour {
 					Application.LoadLevel ("Settings");
 				} else if (checkTouch (Input.mousePosition) == "Birds") {
 					Application.OpenURL ("market://details?id=com.example.animalpuzzle");
+				} else if (checkTouch (Input.mousePosition) == "PuzzleOne") {
+					PlayerPrefs.SetInt("SelectionMode",1);
+				} else if (checkTouch (Input.mousePosition) == "PuzzleThree") {
+					PlayerPrefs.SetInt("SelectionMode",3);
 				}
 			}
 		}else if(Input.touchCount > 0){
@@ -63,6 +67,10 @@ public class MainMenu :MonoBehaviour {
                     Application.LoadLevel ("Settings");
 				} else if (checkTouch (Input.GetTouch(0).position) == "Birds") {
 					Application.OpenURL ("market://details?id=com.example.animalpuzzle");
+				} else if (checkTouch (Input.GetTouch(0).position) == "PuzzleOne") {
+					PlayerPrefs.SetInt("SelectionMode",1);
+				} else if (checkTouch (Input.GetTouch(0).position) == "PuzzleThree") {
+					PlayerPrefs.SetInt("SelectionMode",3);
 				}
 			}
 		}
