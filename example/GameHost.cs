@@ -22,8 +22,15 @@ public class GameHost
     /// <summary>The scene's UI buttons and what a tap on each calls, as Unity's UI would.</summary>
     readonly Dictionary<GameObject, Action> uiButtons = new Dictionary<GameObject, Action>();
     bool held;
+    /// <summary>The engine is one per process, so one game plays at a time: the last one started.</summary>
+    static GameHost current;
 
     public List<string> Log { get; } = new List<string>();
+
+    static GameHost()
+    {
+        Application.logMessageReceived += (message, stackTrace, type) => current.Print(message);
+    }
 
     public GameHost(bool touch, int width, int height, TextWriter output)
     {
@@ -31,7 +38,7 @@ public class GameHost
         this.output = output;
         Application.platform = touch ? RuntimePlatform.Android : RuntimePlatform.WindowsEditor;
         Application.quitRequested = false;
-        Application.logMessageReceived += (message, stackTrace, type) => Print(message);
+        current = this;
         Screen.width = width;
         Screen.height = height;
         Time.deltaTime = FrameStep;
@@ -65,7 +72,8 @@ public class GameHost
                 Frame(Input.mousePosition, false, null, KeyCode.Escape);
                 break;
             case "wait":
-                for (int i = 0; i < Math.Round(n[0] / FrameStep) && !Application.quitRequested; i++) Frame(Input.mousePosition, false, null);
+                double frames = Math.Round(n[0] / FrameStep);
+                for (int i = 0; i < frames && !Application.quitRequested; i++) Frame(Input.mousePosition, false, null);
                 break;
             case "show":
                 Show();

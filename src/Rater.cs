@@ -106,6 +106,11 @@ public class Rater : MonoBehaviour
             {
                 rateAppShow();
             }
+            else
+            {
+                // Offline the rater stays hidden, so the menu must not keep ignoring taps for it.
+                IsRaterDisplayed = false;
+            }
         }
         catch (System.Exception)
         {

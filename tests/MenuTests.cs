@@ -4,7 +4,7 @@ using Xunit;
 
 public class MenuTests
 {
-    static readonly string Play_ = Play.Px(0, 0), Rate = Play.Px(-6, -3.5f), MoreGames = Play.Px(-2, -3.5f),
+    static readonly string PlayButton = Play.Px(0, 0), Rate = Play.Px(-6, -3.5f), MoreGames = Play.Px(-2, -3.5f),
         Settings = Play.Px(2, -3.5f), Birds = Play.Px(6, -3.5f), SettingsHome = Play.Px(-7, 4),
         RateIt = Play.Px(-2, -1.5f), RemindMeLater = Play.Px(2, -1.5f);
 
@@ -19,7 +19,7 @@ public class MenuTests
         host.Run("tap " + Settings);
         host.Run("tap " + SettingsHome);
         PlayerPrefs.SetInt("SelectionMode", 1);
-        host.Run("tap " + Play_);
+        host.Run("tap " + PlayButton);
         Assert.Equal(new[] { "open URL market://details?id=com.example.birdpuzzle", "open URL market://search?q=pub:Example%20Studio",
             "open URL market://details?id=com.example.animalpuzzle", "scene Settings", "scene Home", "scene PuzzleOne" },
             host.Log.Where(l => l.StartsWith("open URL") || l.StartsWith("scene")).Skip(1));
@@ -33,7 +33,7 @@ public class MenuTests
         host.Run("tap " + Play.Px(2, 0));
         Assert.Equal(3, PlayerPrefs.GetInt("SelectionMode", 1));
         host.Run("tap " + SettingsHome);
-        host.Run("tap " + Play_);
+        host.Run("tap " + PlayButton);
         Assert.Equal("PuzzleThree", Application.loadedLevelName);
         host.Run("escape");
         host.Run("tap " + Settings);
@@ -68,7 +68,7 @@ public class MenuTests
         host.Run("tap " + Settings);
         host.Run("escape");
         Assert.True(Play.Find("Canvas/Rater"));
-        host.Run("tap " + Play_);
+        host.Run("tap " + PlayButton);
         Assert.Equal("Home", Application.loadedLevelName);
         host.Run("tap " + RateIt);
         Assert.Contains("open URL market://details?id=com.example.puzzlegame", host.Log);
@@ -78,15 +78,16 @@ public class MenuTests
     }
 
     [Fact]
-    public void RaterStaysHiddenWhileTheNetworkIsUnreachable()
+    public void RaterStaysHiddenAndTheMenuWorksWhileTheNetworkIsUnreachable()
     {
         PlayerPrefs.SetString("FirstTimeRater", "no");
         PlayerPrefs.SetString("CounterRater", "1");
         Application.internetReachability = NetworkReachability.NotReachable;
-        new GameHost(false, 1280, 720, null);
+        GameHost host = new GameHost(false, 1280, 720, null);
         Assert.Null(Play.Find("Canvas/Rater"));
+        host.Run("tap " + Settings);
+        Assert.Equal("Settings", Application.loadedLevelName);
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-        Rater.IsRaterDisplayed = false;
     }
 
     [Fact]
