@@ -54,7 +54,7 @@ public class AdmobAds : MonoBehaviour
         bannerView.OnAdLoaded += HandleAdLoaded;
         // List of events
         bannerView.OnAdFailedToLoad += HandleAdFailedToLoad;
-        bannerView.OnAdLoaded += HandleAdOpened;
+        bannerView.OnAdOpening += HandleAdOpened;
         bannerView.OnAdClosed += HandleAdClosed;
         bannerView.OnAdLeavingApplication += HandleAdLeftApplication;
 
@@ -309,7 +309,7 @@ public class AdmobAds : MonoBehaviour
 	
 	public static void HandleInterstitialFailedToLoad(object sender, AdFailedToLoadEventArgs args)
 	{
-		AdbmobLoadFailed = false;
+		AdbmobLoadFailed = true;
 	}
 	
 	public static void HandleInterstitialOpened(object sender, System.EventArgs args)

@@ -378,8 +378,8 @@ AnsOne.SetActive(false);
 	private void setSprite()
     {
        Dictionary<string,string> ansNQue = getOtherTypeNameArray();
-       // With the integer overload, the upper bound is exclusive, so the value is 1 to 5.
-       int randomNObejct = UnityEngine.Random.Range(1, 6);
+       // With the integer overload, the upper bound is exclusive, so the value is 1 to 6.
+       int randomNObejct = UnityEngine.Random.Range(1, 7);
         int i = 1;
        foreach (KeyValuePair<string, string> pair in ansNQue)
         {

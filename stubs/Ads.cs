@@ -1,6 +1,7 @@
 // Stand-ins for the AdMob SDK (GoogleMobileAds.Api) and Unity Ads (UnityEngine.Advertisements):
-// no ad network is reached. An interstitial loads at once and raises OnAdLoaded; showing an ad
-// writes one line. BannerView and RewardBasedVideoAd only need to compile.
+// no ad network is reached. An interstitial loads at once and raises OnAdLoaded, or raises
+// OnAdFailedToLoad while the network is unreachable; showing an ad writes one line. BannerView
+// and RewardBasedVideoAd only need to compile.
 using System;
 using UnityEngine;
 
@@ -55,6 +56,11 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
+            if (Application.internetReachability == NetworkReachability.NotReachable)
+            {
+                OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "Network Error" });
+                return;
+            }
             loaded = true;
             OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
@@ -70,7 +76,7 @@ namespace GoogleMobileAds.Api
 
     public class BannerView
     {
-        public event EventHandler<EventArgs> OnAdLoaded, OnAdClosed, OnAdLeavingApplication;
+        public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed, OnAdLeavingApplication;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
         public BannerView(string adUnitId, AdSize size, AdPosition position) { }

@@ -46,14 +46,25 @@ public class MenuTests
     {
         GameHost host = Play.Start(touch: true);
         int calls = AdmobAds.adsCount;
-        for (int i = 0; i < 3; i++)
+        void ThereAndBack(int times)
         {
-            host.Run("tap " + Settings);
-            host.Run("tap " + SettingsHome);
+            for (int i = 0; i < times; i++)
+            {
+                host.Run("tap " + Settings);
+                host.Run("tap " + SettingsHome);
+            }
         }
+        ThereAndBack(3);
         Assert.Equal(calls + 6, AdmobAds.adsCount);
         Assert.Equal(new[] { "ad shown: AdMob interstitial", "ad shown: Unity Ads" },
             host.Log.Where(l => l.StartsWith("ad shown")).OrderBy(l => l));
+        // An interstitial that failed to load offline is requested again once the network is back.
+        Application.internetReachability = NetworkReachability.NotReachable;
+        ThereAndBack(6);
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        int seen = host.Log.Count;
+        ThereAndBack(3);
+        Assert.Contains("ad shown: AdMob interstitial", host.Log.Skip(seen));
     }
 
     [Fact]
